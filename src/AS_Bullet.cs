@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AS_Bullet : MonoBehaviour {
+	public static int countKilledStag;
+
+	void OnTriggerEnter (Collider other)
+	{
+		countKilledStag++;
+	}
+}
