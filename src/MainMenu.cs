@@ -69,8 +69,8 @@ public class MainMenu : MonoBehaviour
 			mainMenuPanel.SetActive (true);
 			titleImage.SetActive (true);
 		}
-		// This check runs after the levelBool branch, so it decides the final panel state. After a
-		// game over the play scene left timeScale at 0 and audio paused, so both are reset here.
+		// After a game over the play scene left timeScale at 0 and audio paused, so both are reset
+		// here.
 		if (Settings.over) {
 			Time.timeScale=1f;
 			levelsPanel.SetActive(true);
@@ -78,7 +78,7 @@ public class MainMenu : MonoBehaviour
 			titleImage.SetActive (false);
 			soundPanel.SetActive(false);
 		}
-		else{
+		else if (!levelBool) {
 			mainMenuPanel.SetActive (true);
 			titleImage.SetActive (true);
 		}
@@ -254,9 +254,7 @@ public class MainMenu : MonoBehaviour
 	public void playButton ()
 	
 	{
-		// Only the exact string "true" plays the click, so a missing "sound" key stays silent here
-		// even though Start treats it as on.
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		soundPanel.SetActive (false);
 			titleImage.SetActive (false);
@@ -267,7 +265,7 @@ public class MainMenu : MonoBehaviour
 	public void shareButton ()
 	
 	{
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		SocialNetworks.ShareURL("Safari Stags Hunting","https://play.google.com/store/apps/details?id=com.safari.stage.hunting");
 	}
@@ -275,7 +273,7 @@ public class MainMenu : MonoBehaviour
 	public void likeButton ()
 	
 	{
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		Application.OpenURL("https://social.example/sample-studio");
 	}
@@ -283,7 +281,7 @@ public class MainMenu : MonoBehaviour
 	public void toolsButton ()
 	
 	{
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		soundPanel.SetActive (true);
 		tools = true;
@@ -292,7 +290,7 @@ public class MainMenu : MonoBehaviour
 	public void moreButton ()
 	
 	{
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		Application.OpenURL("https://store.example/developer/sample-studio");
 	}
@@ -307,7 +305,7 @@ public class MainMenu : MonoBehaviour
 		Application.LoadLevel("Safari Stags Hunting");
 		// Code after LoadLevel still runs in this call, so the click and the playScene flag still
 		// take effect.
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		Settings.playScene=true;
 	}
@@ -319,7 +317,7 @@ public class MainMenu : MonoBehaviour
 		PlayerPrefs.Save();
 		Application.LoadLevel("Safari Stags Hunting");
 		
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		Settings.playScene=true;
 	}
@@ -330,7 +328,7 @@ public class MainMenu : MonoBehaviour
 		PlayerPrefs.SetInt("level",3);
 		PlayerPrefs.Save();
 		Application.LoadLevel("Safari Stags Hunting");
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		Settings.playScene=true;
 	}
@@ -340,7 +338,7 @@ public class MainMenu : MonoBehaviour
 	{PlayerPrefs.SetInt("level",4);
 		PlayerPrefs.Save();
 		Application.LoadLevel("Safari Stags Hunting");
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		Settings.playScene=true;
 	}
@@ -350,7 +348,7 @@ public class MainMenu : MonoBehaviour
 	{PlayerPrefs.SetInt("level",5);
 		PlayerPrefs.Save();
 		Application.LoadLevel("Safari Stags Hunting");
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		Settings.playScene=true;
 	}
@@ -358,7 +356,7 @@ public class MainMenu : MonoBehaviour
 	public void yesButton ()
 	
 	{
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		Application.Quit ();
 
@@ -367,7 +365,7 @@ public class MainMenu : MonoBehaviour
 	public void noButton ()
 	
 	{
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		quitPanel.SetActive (false);
 		Time.timeScale = 1f;
@@ -380,7 +378,7 @@ public class MainMenu : MonoBehaviour
 	public void crossButton ()
 	
 	{
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		soundPanel.SetActive (false);
 		mainMenuPanel.SetActive (true);
@@ -392,7 +390,7 @@ public class MainMenu : MonoBehaviour
 	
 	public  void musicOnFunc()
 	{
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		PlayerPrefs.SetString("music","true");
 		PlayerPrefs.Save();
@@ -407,7 +405,7 @@ public class MainMenu : MonoBehaviour
 	}
 	public  void musicOffFunc()
 	{
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		PlayerPrefs.SetString("music","false");
 		PlayerPrefs.Save();
@@ -427,7 +425,7 @@ public class MainMenu : MonoBehaviour
 	public  void soundOnFunc()
 	{
 		// The pref is read before it is written, so the click plays only if sound was already on.
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			audio.PlayOneShot(sound);}
 		
 		
@@ -441,7 +439,7 @@ public class MainMenu : MonoBehaviour
 	}
 	public  void soundOffFunc()
 	{
-		if( PlayerPrefs.GetString("sound")== "true"){
+		if( PlayerPrefs.GetString("sound")!= "false"){
 			// The click plays before sound is switched off.
 			audio.PlayOneShot(sound);}
 		PlayerPrefs.SetString("sound","false");

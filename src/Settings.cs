@@ -79,7 +79,7 @@ private bool ShowAds;
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		AudioListener.pause = false;
 		
-		if(PlayerPrefs.GetString("sound")=="true")
+		if(PlayerPrefs.GetString("sound")!="false")
 		{
 			AudioListener.volume = 1f;
 			MainMenu.soundBool = true;
@@ -154,11 +154,11 @@ private bool ShowAds;
 			// Scheduled again every frame. With time = 3 the target text hides 3 s after play
 			// starts.
 			Invoke("hide",time);
-			if(AS_Bullet.countKilledStag>=3)
+			if(AS_Bullet.countKilledStag>=3 && !IsInvoking("LevelClear"))
 			
 			{
-				// Scheduled again on every frame the target is met. The delay is in scaled time,
-				// so calls queued after LevelClear sets timeScale to 0 wait.
+				// Scheduled once while none is pending. The delay is in scaled time, so the call
+				// queued after LevelClear sets timeScale to 0 waits.
 				Invoke("LevelClear",2.333f);
 				
 				
@@ -173,7 +173,7 @@ private bool ShowAds;
 			targetStag.text="Hunt 5 Stags ";
 			
 			Invoke("hide",time);
-			if(AS_Bullet.countKilledStag>=5)
+			if(AS_Bullet.countKilledStag>=5 && !IsInvoking("LevelClear"))
 			
 			{
 				print ("level 2");
@@ -187,7 +187,7 @@ private bool ShowAds;
 			targetStag.text="Hunt 10 Stags ";
 			
 			Invoke("hide",time);
-			if(AS_Bullet.countKilledStag>=10)
+			if(AS_Bullet.countKilledStag>=10 && !IsInvoking("LevelClear"))
 			
 			{
 				Invoke("LevelClear",2.333f);
@@ -203,7 +203,7 @@ private bool ShowAds;
 			targetStag.text="Hunt 15 Stags ";
 			
 			Invoke("hide",time);
-			if(AS_Bullet.countKilledStag>=15)
+			if(AS_Bullet.countKilledStag>=15 && !IsInvoking("LevelClear"))
 			
 			{
 				Invoke("LevelClear",2.333f);
@@ -218,7 +218,7 @@ private bool ShowAds;
 			targetStag.text="Hunt 20 Stags ";
 			
 			Invoke("hide",time);
-			if(AS_Bullet.countKilledStag>=20)
+			if(AS_Bullet.countKilledStag>=20 && !IsInvoking("LevelClear"))
 			
 			{
 				print ("level 5");
@@ -319,9 +319,7 @@ private bool ShowAds;
 		gamePlayPanel.SetActive (true);
 		isPaused = false;
 		
-		// If the "sound" key is missing, neither branch runs and audio stays paused from
-		// PauseButton.
-		if (PlayerPrefs.GetString ("sound") == "true") {
+		if (PlayerPrefs.GetString ("sound") != "false") {
 			MainMenu.soundBool = true;
 			AudioListener.pause = false;
 			

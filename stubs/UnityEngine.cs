@@ -141,6 +141,11 @@ namespace UnityEngine {
 			Player.queue.Add ((this, methodName, Player.clock + time, repeatRate));
 		}
 
+		public bool IsInvoking (string methodName)
+		{
+			return Player.queue.Any (c => c.target == this && c.method == methodName);
+		}
+
 		public static void print (object message)
 		{
 			Debug.Log (message);

@@ -101,7 +101,7 @@ public class GameTests {
 	public void SoundAndMusicTogglesAreSavedAndKeptAfterARestart ()
 	{
 		Run ("wait 5.1", "click soundOnFunc");
-		Assert.False (Get<AudioSource> ("MainMenu").isPlaying);
+		Assert.True (Get<AudioSource> ("MainMenu").isPlaying);
 		Run ("click musicOffFunc");
 		Assert.True (Get<AudioSource> ("MainMenu").isPlaying);
 		Assert.False (Get<AudioSource> ("music").isPlaying);
@@ -338,16 +338,16 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void MissingSoundKeyIsOnInTheMenuButSilentInTheClicksAndThePlayScene ()
+	public void MissingSoundKeyIsOnInTheMenuTheClicksAndThePlayScene ()
 	{
 		Run ("wait 5.1", "click playButton");
 		Assert.True (Shown ("offVolumeButton"));
-		Assert.False (Get<AudioSource> ("MainMenu").isPlaying);
+		Assert.True (Get<AudioSource> ("MainMenu").isPlaying);
 		Run ("click level1Button", "wait 0.1");
-		Assert.Equal (0, AudioListener.volume);
-		PlayerPrefs.SetString ("sound", "true");
-		Run ("click ReplayuButton", "wait 0.1");
 		Assert.Equal (1, AudioListener.volume);
+		PlayerPrefs.SetString ("sound", "false");
+		Run ("click ReplayuButton", "wait 0.1");
+		Assert.Equal (0, AudioListener.volume);
 	}
 
 	[Fact]
