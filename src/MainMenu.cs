@@ -69,8 +69,7 @@ public class MainMenu : MonoBehaviour
 			mainMenuPanel.SetActive (true);
 			titleImage.SetActive (true);
 		}
-		// After a game over the play scene left timeScale at 0 and audio paused, so both are reset
-		// here.
+		// After a game over the play scene left timeScale at 0 and audio paused, so both are reset here.
 		if (Settings.over) {
 			Time.timeScale=1f;
 			levelsPanel.SetActive(true);
