@@ -24,7 +24,7 @@ public class Settings : MonoBehaviour {
 	public int levelNum;
 
 
-private bool ShowAds;
+private bool adsShown;
 
 
 	// Use this for initialization
@@ -247,10 +247,10 @@ private bool ShowAds;
 
 	// This block runs every frame once the fuel is empty. The flag limits the ads to once per
 	// scene load.
-	if (!ShowAds) {
+	if (!adsShown) {
 				AdsManager.ShowAdmobHeyzapInterstitial ();
 				AdsManager.ShowBanner ();
-				ShowAds = true;
+				adsShown = true;
 				Debug.Log ("Failed");
 			}
 			
