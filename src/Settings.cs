@@ -103,7 +103,7 @@ private bool adsShown;
 		print ("pref value : "+PlayerPrefs.GetInt("level"));
 		// Always shows "/40", whatever the level target is.
 		killedStag.text = AS_Bullet.countKilledStag + "/40";
-		print (Time.timeScale+"");
+		print (Time.timeScale);
 
 		
 		
